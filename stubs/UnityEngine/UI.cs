@@ -1,0 +1,22 @@
+// A plain stand-in for the Unity engine, not the engine: the two UI components that
+// LoadingEkrani uses, and the Boo runtime's namespace, only so that its using resolves.
+namespace UnityEngine.UI
+{
+    public class RawImage : MonoBehaviour
+    {
+        public Color color;
+    }
+
+    public class Text : MonoBehaviour
+    {
+        public Color color;
+        public string text;
+    }
+}
+
+namespace Boo.Lang.Runtime
+{
+    public static class RuntimeServices
+    {
+    }
+}
