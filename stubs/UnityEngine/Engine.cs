@@ -23,14 +23,13 @@ namespace UnityEngine
         /// levelBuilder builds each level that is loaded from then on.</summary>
         public static void Boot(Action<string> levelBuilder, string levelName)
         {
-            GameObject.scene.ToList().ForEach(g => g.Destroy());
             Input.Clear();
             Time.timeScale = 1f;
             AudioListener.pause = false;
             quitRequested = false;
             loading = null;
             Application.levelBuilder = levelBuilder;
-            Load(levelName);
+            Load(levelName, true);
         }
 
         /// <summary>One frame of dt seconds: Start where due, Update, LateUpdate, then a pending
@@ -54,8 +53,7 @@ namespace UnityEngine
             else if (loading != null) {
                 var done = loading;
                 loading = null;
-                GameObject.scene.Where(g => !g.keptOnLoad).ToList().ForEach(g => g.Destroy());
-                Load(done.levelName);
+                Load(done.levelName, false);
                 done.progress = 1f;
                 done.isDone = true;
             }
@@ -65,8 +63,10 @@ namespace UnityEngine
         static IEnumerable<Component> Running() =>
             GameObject.scene.ToList().SelectMany(g => g.components.ToList()).Where(c => !c.destroyed && c.gameObject.activeSelf);
 
-        static void Load(string levelName)
+        /// <summary>Destroys the scene's objects, all or but those kept on load, and builds the level.</summary>
+        static void Load(string levelName, bool all)
         {
+            GameObject.scene.Where(g => all || !g.keptOnLoad).ToList().ForEach(g => g.Destroy());
             loadedLevelName = levelName;
             levelBuilder(levelName);
         }
