@@ -60,8 +60,10 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        /// <summary>The active components, each checked again as its turn comes: an earlier
+        /// message may have hidden or destroyed it.</summary>
         static IEnumerable<Component> Running() =>
-            GameObject.scene.ToList().SelectMany(g => g.components.ToList()).Where(c => !c.destroyed && c.gameObject.activeSelf);
+            Object.FindObjectsOfType<Component>().Where(c => !c.destroyed && c.gameObject.activeSelf);
 
         /// <summary>Destroys the scene's objects, all or but those kept on load, and builds the level.</summary>
         static void Load(string levelName, bool all)
