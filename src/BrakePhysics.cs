@@ -39,65 +39,54 @@ public class BrakePhysics : MonoBehaviour
         // Same 2.6 scale as the camera's MphSpeed.
         Mph = Car.GetComponent<Rigidbody>().velocity.magnitude * 2.6f;
         if(AutoHandBrake && AutoHandBrakeBool && ! DriftBool) {
-            int a = 2;
             // WheelFrictionCurve is a struct: copy it, change it and assign it back, or the
             // collider keeps the old curve.
             WheelFrictionCurve b = Collider.sidewaysFriction;
-            float mottaa = b.stiffness = a;
-            WheelFrictionCurve motlic = Collider.sidewaysFriction = b;
-            float c = 0.2f;
+            b.stiffness = 2;
+            Collider.sidewaysFriction = b;
             WheelFrictionCurve d = Collider.sidewaysFriction;
-            float motdd = d.asymptoteValue = c;
-            WheelFrictionCurve motdb = Collider.sidewaysFriction = d;
+            d.asymptoteValue = 0.2f;
+            Collider.sidewaysFriction = d;
         }
         else if(HandBraker && HandBrakeBool && ! DriftBool) {
-            int e = 1;
             WheelFrictionCurve f = Collider.sidewaysFriction;
-            float motff = f.stiffness = e;
-            WheelFrictionCurve motec = Collider.sidewaysFriction = f;
-            float g = 0.2f;
+            f.stiffness = 1;
+            Collider.sidewaysFriction = f;
             WheelFrictionCurve h = Collider.sidewaysFriction;
-            float mothh = h.asymptoteValue = g;
-            WheelFrictionCurve mothf = Collider.sidewaysFriction = h;
+            h.asymptoteValue = 0.2f;
+            Collider.sidewaysFriction = h;
         }
         else if(DriftBool) {
-            int i = 1;
             WheelFrictionCurve j = Collider.sidewaysFriction;
-            float motjj = j.asymptoteValue = i;
-            WheelFrictionCurve motjt = Collider.sidewaysFriction = j;
-            float k = 0.1f;
+            j.asymptoteValue = 1;
+            Collider.sidewaysFriction = j;
             WheelFrictionCurve l = Collider.sidewaysFriction;
-            float motll = l.stiffness = k;
-            WheelFrictionCurve motlk = Collider.sidewaysFriction = l;
+            l.stiffness = 0.1f;
+            Collider.sidewaysFriction = l;
         }
         else if(StartSideBool && ! HandBraker && Mph < 30) {
-            float m = 1.5f;
             WheelFrictionCurve n = Collider.sidewaysFriction;
-            float motnn = n.stiffness = m;
-            WheelFrictionCurve motnk = Collider.sidewaysFriction = n;
+            n.stiffness = 1.5f;
+            Collider.sidewaysFriction = n;
         }
         else {
             // Recovery raises both values by 3 per second up to the Start values, so stiffness
             // goes from 0.1 to 1 in 0.3 s. Anything above the baseline snaps straight down.
-            float o = Collider.sidewaysFriction.stiffness + (Time.deltaTime * 3);
             WheelFrictionCurve p = Collider.sidewaysFriction;
-            float motpp = p.stiffness = o;
-            WheelFrictionCurve motpn = Collider.sidewaysFriction = p;
+            p.stiffness += Time.deltaTime * 3;
+            Collider.sidewaysFriction = p;
             if(Collider.sidewaysFriction.stiffness > SidewaysFrictionStiffness) {
-                float q = SidewaysFrictionStiffness;
                 WheelFrictionCurve r = Collider.sidewaysFriction;
-                float motrr = r.stiffness = q;
-                WheelFrictionCurve motrp = Collider.sidewaysFriction = r;
+                r.stiffness = SidewaysFrictionStiffness;
+                Collider.sidewaysFriction = r;
             }
-            float s = Collider.sidewaysFriction.asymptoteValue + (Time.deltaTime * 3);
             WheelFrictionCurve t = Collider.sidewaysFriction;
-            float mottt = t.asymptoteValue = s;
-            WheelFrictionCurve mottr = Collider.sidewaysFriction = t;
+            t.asymptoteValue += Time.deltaTime * 3;
+            Collider.sidewaysFriction = t;
             if(Collider.sidewaysFriction.asymptoteValue > SidewaysFrictionAsymptoteValue) {
-                float u = SidewaysFrictionAsymptoteValue;
                 WheelFrictionCurve v = Collider.sidewaysFriction;
-                float motuu = v.asymptoteValue = u;
-                WheelFrictionCurve motut = Collider.sidewaysFriction = v;
+                v.asymptoteValue = SidewaysFrictionAsymptoteValue;
+                Collider.sidewaysFriction = v;
             }
         }
         // Inputs are read after friction is applied, so they take effect next frame.
