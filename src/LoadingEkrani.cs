@@ -34,13 +34,11 @@ public class LoadingEkrani : MonoBehaviour
     /// </summary>
     public virtual void Awake ()
     {
-        int a = 0;
         Color b = panel.color;
-        float motbb = b.a = a;
+        b.a = 0;
         panel.color = b;
-        int mottbt = 0;
         Color c = yazi.color;
-        float motcc = c.a = mottbt;
+        c.a = 0;
         yazi.color = c;
     }
     
@@ -55,13 +53,11 @@ public class LoadingEkrani : MonoBehaviour
         else {
             // At 1.25 per second the panel is opaque after 0.8 s, and only then may the scene
             // activate.
-            float a = panel.color.a + animasyonHizi * Time.deltaTime;
             Color b = panel.color;
-            float motbb = b.a = a;
+            b.a += animasyonHizi * Time.deltaTime;
             panel.color = b;
-            float c = yazi.color.a + animasyonHizi * Time.deltaTime;
             Color d = yazi.color;
-            float motdd = d.a = c;
+            d.a += animasyonHizi * Time.deltaTime;
             yazi.color = d;
             if(panel.color.a >= 1) {
                 loadingIslemi.allowSceneActivation = true;
