@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityEngine.UI;
 
 [Serializable]
@@ -19,7 +18,7 @@ public class LoadingEkrani : MonoBehaviour
     public static void LevelYukle (string levelAdi)
     {
         if(instance == null) {
-            instance = (LoadingEkrani)UnityEngine.Object.Instantiate(Resources.Load("LoadingEkrani", typeof(GameObject)) as GameObject).GetComponent(typeof(LoadingEkrani));
+            instance = UnityEngine.Object.Instantiate(Resources.Load("LoadingEkrani", typeof(GameObject)) as GameObject).GetComponent<LoadingEkrani>();
             UnityEngine.Object.DontDestroyOnLoad(instance.gameObject);
         }
         instance.gameObject.SetActive(true);

@@ -60,9 +60,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+        public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
         public void SetActive(bool value)
         {

@@ -1,5 +1,5 @@
 // A plain stand-in for the Unity engine, not the engine: the two UI components that
-// LoadingEkrani uses, and the Boo runtime's namespace, only so that its using resolves.
+// LoadingEkrani uses.
 namespace UnityEngine.UI
 {
     public class RawImage : MonoBehaviour
@@ -11,12 +11,5 @@ namespace UnityEngine.UI
     {
         public Color color;
         public string text;
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
     }
 }
