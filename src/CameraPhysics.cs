@@ -71,20 +71,19 @@ public class CameraPhysics : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate ()
     {
-        bool a = true;
         if(! target) {
             return;
         }
-        if(RotationCamera == a) {
+        if(RotationCamera) {
             x += Input.GetAxis("Mouse X") * xSpeed * 0.02f;
             y -= Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
         }
         else if(prevButtonRight) {
-            float mottarget = target.eulerAngles.y;
+            float mytarget = target.eulerAngles.y;
             float mycam = myTransform.eulerAngles.y;
             // LerpAngle takes the short way around 360; at 60 fps the default 3 * deltaTime closes
             // about 5% of the gap per frame.
-            x = Mathf.LerpAngle(mycam, mottarget, rotationDampening * Time.deltaTime);
+            x = Mathf.LerpAngle(mycam, mytarget, rotationDampening * Time.deltaTime);
         }
         // Zoom scales with the current distance: a scroll of 0.1 at distance 6 moves 0.6 closer.
         distance -= (Input.GetAxis("Mouse ScrollWheel") * zoomRate) * Mathf.Abs(distance);

@@ -62,12 +62,11 @@ public class PlayerCamera : MonoBehaviour
     
     public virtual void LateUpdate ()
     {
-        bool a = true;
         // The target must be assigned in the Inspector; without it the camera never moves.
         if(! target) {
             return;
         }
-        if(RotationCamera == a) {
+        if(RotationCamera) {
             // Free orbit: mouse motion turns yaw and pitch directly.
             x += Input.GetAxis("Mouse X") * xSpeed * 0.02f;
             y -= Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
@@ -75,9 +74,9 @@ public class PlayerCamera : MonoBehaviour
         else if(prevButtonRight) {
             // Otherwise, while prevButtonRight is set, yaw eases toward the target's heading; at
             // 60 fps about 5% of the gap closes per frame.
-            float mottarget = target.eulerAngles.y;
+            float mytarget = target.eulerAngles.y;
             float mycam = myTransform.eulerAngles.y;
-            x = Mathf.LerpAngle(mycam, mottarget, rotationDampening * Time.deltaTime);
+            x = Mathf.LerpAngle(mycam, mytarget, rotationDampening * Time.deltaTime);
         }
         // A scroll of 0.1 at distance 6 moves 0.6 closer; the clamp keeps 5 to 20.
         distance -= (Input.GetAxis("Mouse ScrollWheel") * zoomRate) * Mathf.Abs(distance);
