@@ -21,10 +21,6 @@ public class BrakePhysics : MonoBehaviour
     float SidewaysFrictionStiffness;
     float SidewaysFrictionAsymptoteValue;
     float Zaman;
-    public BrakePhysics() : 
-            base()
-    {
-    }
     
     public virtual void Start ()
     {

@@ -24,8 +24,7 @@ public class CameraPhysics : MonoBehaviour
     bool isColliding;
     float distmod;
     Transform myTransform;
-    public CameraPhysics() : 
-            base()
+    public CameraPhysics()
     {
         targetHeight = 2f;
         distance = 6f;

@@ -24,10 +24,6 @@ public class CameraPhysicsSettings : MonoBehaviour
     public bool DistanceBool;
     public bool RotationBool;
     float MphSpeed;
-    public CameraPhysicsSettings() : 
-            base()
-    {
-    }
     
     /// <summary>
     /// Caches the orbit camera's starting values as the baseline that is restored when shake stops.

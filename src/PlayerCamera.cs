@@ -24,8 +24,7 @@ public class PlayerCamera : MonoBehaviour
     bool isColliding;
     float distmod;
     Transform myTransform;
-    public PlayerCamera() : 
-            base()
+    public PlayerCamera()
     {
         targetHeight = 2f;
         distance = 6f;
